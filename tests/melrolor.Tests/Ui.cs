@@ -61,6 +61,36 @@ namespace melrolor.Tests
             }
         }
 
+        /// <summary>
+        /// Делает модальный вызов; пока он идёт, таймер находит открытую форму, подходящую под условие,
+        /// передаёт её act и закрывает. Возвращает найденную форму или null.
+        /// </summary>
+        public static Form Modal(Action call, Func<Form, bool> match, Action<Form> act)
+        {
+            Form found = null;
+            Exception error = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (!match(form)) continue;
+                    timer.Stop();
+                    found = form;
+                    try { act(form); }
+                    catch (Exception ex) { error = ex; }
+                    form.Close();
+                    return;
+                }
+            };
+            timer.Start();
+            call();
+            timer.Dispose();
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            return found;
+        }
+
         public static void Call(object form, string handler)
         {
             MethodInfo method = form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
@@ -70,7 +100,17 @@ namespace melrolor.Tests
 
         public static T Get<T>(object form, string field)
         {
-            return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            return (T)Field(form, field).GetValue(form);
+        }
+
+        public static void Set(object form, string field, object value)
+        {
+            Field(form, field).SetValue(form, value);
+        }
+
+        static FieldInfo Field(object form, string field)
+        {
+            return form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic);
         }
     }
 }
