@@ -26,6 +26,7 @@ namespace melrolor.Tests
                 catch (Exception e) { error = e; }
             });
             thread.SetApartmentState(ApartmentState.STA);
+            thread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             thread.Start();
             thread.Join();
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
@@ -89,6 +90,13 @@ namespace melrolor.Tests
             timer.Dispose();
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
             return found;
+        }
+
+        /// <summary>Обмен с прибором: сообщение, которое он покажет, закрывается, и тест падает.</summary>
+        public static void Exchange(frmMain form, string handler)
+        {
+            Form message = Modal(() => Call(form, handler), f => f != form && f.Visible, f => { });
+            Assert.True(message == null, handler + ": сообщение \"" + message?.Text + "\"");
         }
 
         public static void Call(object form, string handler)
