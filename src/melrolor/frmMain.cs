@@ -558,8 +558,9 @@ namespace melrolor
                     }
 
                     // The checksum starts after the preambles, so it covers the delimiter,
-                    // address, command and count. Cnt is passed before the post-increment stores
-                    // the byte.
+                    // address, command and count. The index and its ++ are evaluated before the
+                    // call, so Get_CRC8 also XORs the byte at the check byte's own place; Buf was
+                    // cleared above, so that byte is 0 and leaves the check unchanged.
                     Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
 
                     // RTS is held high while sending and dropped before the reply. The port does
@@ -918,6 +919,8 @@ namespace melrolor
                 SerialPort RS = new SerialPort(devName, 1200, Parity.Odd, 8, StopBits.One);
                 RS.Open();
 
+                // Cleared as in reading: the check byte's own place must hold 0 when Get_CRC8 runs.
+                for (i = 0; i < 100; i++) Buf[i] = 0;
                 Cnt = 0;
                 for (i = 0; i < edtPreHART.Value; i++) Buf[Cnt++] = 0xFF;
                 Buf[Cnt++] = 2;
@@ -1289,6 +1292,8 @@ namespace melrolor
                     SerialPort RS = new SerialPort(devName, devBaud, Parity.Odd, 8, StopBits.One);
                     RS.Open();
 
+                    // Cleared as in reading: the check byte's own place must hold 0 when Get_CRC8 runs.
+                    for (i = 0; i < 100; i++) Buf[i] = 0;
                     Cnt = 0;
                     for (i = 0; i < edtPreHART.Value; i++) Buf[Cnt++] = 0xFF;
                     Buf[Cnt++] = 2;

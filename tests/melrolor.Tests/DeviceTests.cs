@@ -124,5 +124,105 @@ namespace melrolor.Tests
                 }
             });
         }
+
+        static void SetRows(frmMain form, string list, params string[] texts)
+        {
+            ListView view = Ui.Get<ListView>(form, list);
+            for (int i = 0; i < texts.Length; i++) view.Items[i].Text = texts[i];
+        }
+
+        [Fact]
+        public void Write_RS485_LinkValuesReadBack()
+        {
+            Ui.Run(() =>
+            {
+                using (Device device = new Device())
+                using (frmMain form = Open(device, true))
+                {
+                    Ui.Call(form, "mnu1204_Click");
+                    Ui.Get<ComboBox>(form, "cmbRegAddrRS485").SelectedItem = "Связь";
+                    Ui.Exchange(form, "mnuRead_Click");
+                    SetRows(form, "lstRS485", "5", "6", "2", "3");
+                    Ui.Exchange(form, "mnuWrite_Click");
+
+                    SetRows(form, "lstRS485", "0", "0", "0", "0");
+                    Ui.Get<NumericUpDown>(form, "edtAddrRS485").Value = 5;
+                    Ui.Exchange(form, "mnuRead_Click");
+                    Assert.Equal(new[] { "5", "6", "2", "3" }, Rows(form, "lstRS485"));
+                }
+            });
+        }
+
+        /// <summary>
+        /// Чтение, запись строк written (через "|", с первой строки), затем чтение readCommand по адресу
+        /// address: строка row показывает shown. При новом адресе старый больше не отвечает.
+        /// </summary>
+        [Theory]
+        [InlineData("Ток", "0|0|8.5", "Ток", 0, 0, "8.5")]
+        [InlineData("Сообщение", "NEW TEXT", "Сообщение", 0, 0, "NEW TEXT                ")]
+        [InlineData("Тэг", "TAG-7|PUMP 2|1.2.125", "Тэг", 0, 1, "PUMP 2      ")]
+        [InlineData("Преамбулы", "7", "Идентификатор", 0, 2, "7")]
+        [InlineData("Полевой адрес", "3", "Идентификатор", 3, 0, "96")]
+        public void Write_HART_AfterRead_LaterReadShowsNewValue(string command, string written, string readCommand, int address, int row, string shown)
+        {
+            Ui.Run(() =>
+            {
+                using (Device device = new Device())
+                using (frmMain form = Open(device, false))
+                {
+                    ComboBox commands = Ui.Get<ComboBox>(form, "cmbCmdHART");
+                    Ui.Call(form, "mnu1204_Click");
+                    commands.SelectedItem = readCommand;
+                    Ui.Exchange(form, "mnuRead_Click");
+                    commands.SelectedItem = command;
+                    SetRows(form, "lstHART", written.Split('|'));
+                    Ui.Exchange(form, "mnuWrite_Click");
+
+                    commands.SelectedItem = command == readCommand ? "Идентификатор" : command;
+                    commands.SelectedItem = readCommand;
+                    Ui.Get<NumericUpDown>(form, "edtAddrHART").Value = address;
+                    Ui.Exchange(form, "mnuRead_Click");
+                    Assert.Equal(shown, Rows(form, "lstHART")[row]);
+                    Assert.Equal("Ошибка связи: 0", Ui.Get<Label>(form, "tssErrorConnection").Text);
+                    if (address != 0)
+                    {
+                        Ui.Get<NumericUpDown>(form, "edtAddrHART").Value = 0;
+                        Ui.Exchange(form, "mnuRead_Click");
+                        Assert.Equal("Ошибка связи: 1", Ui.Get<Label>(form, "tssErrorConnection").Text);
+                    }
+                }
+            });
+        }
+
+        /// <summary>Опрос после чтения: строки заполняет опрос, чтение и запись выключены на время опроса.</summary>
+        [Theory]
+        [InlineData(true, "Связь", "1", "4", "0", "0")]
+        [InlineData(false, "Ток", "6", "12.5", "?", "00")]
+        public void Circle_PollsDeviceWhileReadAndWriteAreOff(bool rs485, string item, params string[] expected)
+        {
+            Ui.Run(() =>
+            {
+                using (Device device = new Device())
+                using (frmMain form = Open(device, rs485))
+                {
+                    string list = rs485 ? "lstRS485" : "lstHART";
+                    Ui.Call(form, "mnu1204_Click");
+                    Ui.Get<ComboBox>(form, rs485 ? "cmbRegAddrRS485" : "cmbCmdHART").SelectedItem = item;
+                    Ui.Exchange(form, "mnuRead_Click");
+                    SetRows(form, list, "?", "?", "?", "?");
+
+                    Ui.Call(form, "mnuCircle_Click");
+                    Assert.False(Ui.Get<ToolStripMenuItem>(form, "mnuRead").Enabled || Ui.Get<ToolStripMenuItem>(form, "mnuWrite").Enabled);
+                    Ui.Exchange(form, "tmrMain_Tick");
+                    Ui.Exchange(form, "tmrMain_Tick");
+                    Assert.Equal(expected, Rows(form, list));
+                    Assert.Equal("Количество запросов: 3", Ui.Get<Label>(form, "tssReadCommand").Text);
+                    Assert.Equal("Ошибка связи: 0", Ui.Get<Label>(form, "tssErrorConnection").Text);
+
+                    Ui.Call(form, "mnuCircle_Click");
+                    Assert.True(Ui.Get<ToolStripMenuItem>(form, "mnuRead").Enabled && Ui.Get<ToolStripMenuItem>(form, "mnuWrite").Enabled);
+                }
+            });
+        }
     }
 }
