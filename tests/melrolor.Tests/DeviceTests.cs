@@ -66,43 +66,27 @@ namespace melrolor.Tests
         }
 
         [Theory]
-        [InlineData("Связь", "1", "4", "0", "0")]
-        [InlineData("Характеристики", "1261003039", "2", "1", "19", "100", "0", "5", "0")]
-        [InlineData("Данные", "", "12.5", "1482.5", "2345.5*")]
-        public void Read_RS485_ShowsDeviceValues(string area, params string[] expected)
+        [InlineData(true, "Связь", "1", "4", "0", "0")]
+        [InlineData(true, "Характеристики", "1261003039", "2", "1", "19", "100", "0", "5", "0")]
+        [InlineData(true, "Данные", "", "12.5", "1482.5", "2345.5*")]
+        [InlineData(false, "Идентификатор", "96", "12", "5", "5", "1", "2", "1", "0", "003039", "00")]
+        [InlineData(false, "Переменные", "6", "19", "12.5", "43", "2345.5*", "21", "1482.5", "51", "5", "00")]
+        [InlineData(false, "Ток", "6", "12.5", "0", "00")]
+        [InlineData(false, "Сообщение", "ULTRASONIC FLOWMETER    ", "00")]
+        [InlineData(false, "Тэг", "FT-101", "MAIN LINE   ", "\r.\f.~", "00")]
+        [InlineData(false, "Сенсор", "017", "19", "200", "0", "1", "00")]
+        [InlineData(false, "Диапазон расхода", "100", "0", "00")]
+        public void Read_ShowsDeviceValues(bool rs485, string item, params string[] expected)
         {
             Ui.Run(() =>
             {
                 using (Device device = new Device())
-                using (frmMain form = Open(device, true))
-                {
-                    Ui.Call(form, "mnu1204_Click");
-                    Ui.Get<ComboBox>(form, "cmbRegAddrRS485").SelectedItem = area;
-                    Ui.Exchange(form, "mnuRead_Click");
-                    AssertRows(expected, Rows(form, "lstRS485"));
-                }
-            });
-        }
-
-        [Theory]
-        [InlineData("Идентификатор", "96", "12", "5", "5", "1", "2", "1", "0", "003039", "00")]
-        [InlineData("Переменные", "6", "19", "12.5", "43", "2345.5*", "21", "1482.5", "51", "5", "00")]
-        [InlineData("Ток", "6", "12.5", "0", "00")]
-        [InlineData("Сообщение", "ULTRASONIC FLOWMETER    ", "00")]
-        [InlineData("Тэг", "FT-101", "MAIN LINE   ", "\r.\f.~", "00")]
-        [InlineData("Сенсор", "017", "19", "200", "0", "1", "00")]
-        [InlineData("Диапазон расхода", "100", "0", "00")]
-        public void Read_HART_ShowsDeviceValues(string command, params string[] expected)
-        {
-            Ui.Run(() =>
-            {
-                using (Device device = new Device())
-                using (frmMain form = Open(device, false))
+                using (frmMain form = Open(device, rs485))
                 {
                     Ui.Call(form, "mnu1261_Click");
-                    Ui.Get<ComboBox>(form, "cmbCmdHART").SelectedItem = command;
+                    Ui.Get<ComboBox>(form, rs485 ? "cmbRegAddrRS485" : "cmbCmdHART").SelectedItem = item;
                     Ui.Exchange(form, "mnuRead_Click");
-                    AssertRows(expected, Rows(form, "lstHART"));
+                    AssertRows(expected, Rows(form, rs485 ? "lstRS485" : "lstHART"));
                 }
             });
         }
