@@ -46,7 +46,7 @@ namespace melrolor.Device
 
         #region Modbus RTU
 
-        public static ushort Crc16(byte[] buf, int length)
+        static ushort Crc16(byte[] buf, int length)
         {
             int crc = 0xFFFF;
             for (int i = 0; i < length; i++)

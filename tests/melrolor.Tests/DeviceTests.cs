@@ -59,8 +59,8 @@ namespace melrolor.Tests
                 {
                     Ui.Exchange(form, "mnuConnect_Click");
                     Assert.Equal(8, Ui.Get<ComboBox>(form, "cmbCmdHART").Items.Count);
-                    Assert.All(new[] { "mnuDisconnect", "mnuRead", "mnuWrite", "mnuCircle" }, m => Assert.True(Ui.Get<ToolStripMenuItem>(form, m).Enabled, m));
-                    Assert.False(Ui.Get<ToolStripMenuItem>(form, "mnuConnect").Enabled);
+                    Assert.All(new[] { "mnuDisconnect", "mnuRead", "mnuWrite", "mnuCircle" }, m => Assert.True(Ui.Enabled(form, m), m));
+                    Assert.False(Ui.Enabled(form, "mnuConnect"));
                 }
             });
         }
@@ -162,6 +162,7 @@ namespace melrolor.Tests
                     SetRows(form, "lstHART", written.Split('|'));
                     Ui.Exchange(form, "mnuWrite_Click");
 
+                    // Другой выбор и снова readCommand: строки списка строятся заново, со значениями "0".
                     commands.SelectedItem = command == readCommand ? "Идентификатор" : command;
                     commands.SelectedItem = readCommand;
                     Ui.Get<NumericUpDown>(form, "edtAddrHART").Value = address;
@@ -196,7 +197,7 @@ namespace melrolor.Tests
                     SetRows(form, list, "?", "?", "?", "?");
 
                     Ui.Call(form, "mnuCircle_Click");
-                    Assert.False(Ui.Get<ToolStripMenuItem>(form, "mnuRead").Enabled || Ui.Get<ToolStripMenuItem>(form, "mnuWrite").Enabled);
+                    Assert.False(Ui.Enabled(form, "mnuRead") || Ui.Enabled(form, "mnuWrite"));
                     Ui.Exchange(form, "tmrMain_Tick");
                     Ui.Exchange(form, "tmrMain_Tick");
                     Assert.Equal(expected, Rows(form, list));
@@ -204,7 +205,7 @@ namespace melrolor.Tests
                     Assert.Equal("Ошибка связи: 0", Ui.Get<Label>(form, "tssErrorConnection").Text);
 
                     Ui.Call(form, "mnuCircle_Click");
-                    Assert.True(Ui.Get<ToolStripMenuItem>(form, "mnuRead").Enabled && Ui.Get<ToolStripMenuItem>(form, "mnuWrite").Enabled);
+                    Assert.True(Ui.Enabled(form, "mnuRead") && Ui.Enabled(form, "mnuWrite"));
                 }
             });
         }

@@ -13,11 +13,6 @@ namespace melrolor.Tests
             return combo.Items.Cast<object>().Select(o => o.ToString()).ToArray();
         }
 
-        static bool Enabled(frmMain form, string menu)
-        {
-            return Ui.Get<ToolStripMenuItem>(form, menu).Enabled;
-        }
-
         [Fact]
         public void Setting_ShowsCurrentValuesAndWritesBackTypedPort()
         {
@@ -96,8 +91,8 @@ namespace melrolor.Tests
                     string[] commands = Items(Ui.Get<ComboBox>(form, "cmbCmdHART"));
                     Assert.Equal(flowRange ? 9 : 8, commands.Length);
                     Assert.Equal(flowRange, commands.Contains("Диапазон расхода"));
-                    Assert.All(new[] { "mnuDisconnect", "mnuRead", "mnuWrite", "mnuCircle" }, m => Assert.True(Enabled(form, m), m));
-                    Assert.All(new[] { "mnuConnect", "mnuList", "mnuSearch" }, m => Assert.False(Enabled(form, m), m));
+                    Assert.All(new[] { "mnuDisconnect", "mnuRead", "mnuWrite", "mnuCircle" }, m => Assert.True(Ui.Enabled(form, m), m));
+                    Assert.All(new[] { "mnuConnect", "mnuList", "mnuSearch" }, m => Assert.False(Ui.Enabled(form, m), m));
                     Assert.True(Ui.Get<ComboBox>(form, "cmbRegAddrRS485").Enabled && Ui.Get<ComboBox>(form, "cmbCmdHART").Enabled);
                 }
             });
@@ -124,8 +119,8 @@ namespace melrolor.Tests
                     ListView view = Ui.Get<ListView>(form, list);
                     Assert.Equal(rows, view.Items.Count);
                     Assert.Equal(firstRow, view.Items[0].SubItems[1].Text);
-                    Assert.Equal(read, Enabled(form, "mnuRead"));
-                    Assert.Equal(write, Enabled(form, "mnuWrite"));
+                    Assert.Equal(read, Ui.Enabled(form, "mnuRead"));
+                    Assert.Equal(write, Ui.Enabled(form, "mnuWrite"));
                 }
             });
         }
@@ -147,8 +142,8 @@ namespace melrolor.Tests
                         Assert.False(Ui.Get<ComboBox>(form, combo).Enabled || Ui.Get<ComboBox>(form, combo).Items.Count > 0);
                     Assert.Empty(Ui.Get<ListView>(form, "lstRS485").Items);
                     Assert.Empty(Ui.Get<ListView>(form, "lstHART").Items);
-                    Assert.All(new[] { "mnuConnect", "mnuList", "mnuSearch" }, m => Assert.True(Enabled(form, m), m));
-                    Assert.All(new[] { "mnuDisconnect", "mnuRead", "mnuWrite", "mnuCircle" }, m => Assert.False(Enabled(form, m), m));
+                    Assert.All(new[] { "mnuConnect", "mnuList", "mnuSearch" }, m => Assert.True(Ui.Enabled(form, m), m));
+                    Assert.All(new[] { "mnuDisconnect", "mnuRead", "mnuWrite", "mnuCircle" }, m => Assert.False(Ui.Enabled(form, m), m));
                 }
             });
         }

@@ -32,13 +32,12 @@ namespace melrolor.Tests
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
-        /// <summary>Новая рабочая папка; port == null - без melrolor.cfg.</summary>
+        /// <summary>Новая рабочая папка с melrolor.cfg.</summary>
         public static string Folder(string port, int baud)
         {
             string dir = Path.Combine(Path.GetTempPath(), "melrolor-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            if (port != null)
-                File.WriteAllLines(Path.Combine(dir, "melrolor.cfg"), new[] { "PortCommunication::" + port, "PortSpeed::" + baud });
+            File.WriteAllLines(Path.Combine(dir, "melrolor.cfg"), new[] { "PortCommunication::" + port, "PortSpeed::" + baud });
             Environment.CurrentDirectory = dir;
             return dir;
         }
@@ -49,17 +48,12 @@ namespace melrolor.Tests
             frmMain form = new frmMain();
             form.Show();
             form.Activate();
-            Pump();
-            return form;
-        }
-
-        public static void Pump()
-        {
             for (int i = 0; i < 20; i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+            return form;
         }
 
         /// <summary>
@@ -104,6 +98,11 @@ namespace melrolor.Tests
             MethodInfo method = form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
             try { method.Invoke(form, new object[] { null, EventArgs.Empty }); }
             catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+        }
+
+        public static bool Enabled(frmMain form, string menu)
+        {
+            return Get<ToolStripMenuItem>(form, menu).Enabled;
         }
 
         public static T Get<T>(object form, string field)
