@@ -17,8 +17,8 @@ namespace melrolor
         /// </summary>
         public static string devName = "COM1";        // Переменная хранит номер текущего порта
         /// <summary>
-        /// Baud rate for Modbus exchanges. HART read, write and connect always open the port at
-        /// 1200 baud, whatever this value is.
+        /// Baud rate for Modbus exchanges. HART read, write, connect and polling always open the port
+        /// at 1200 baud, whatever this value is.
         /// </summary>
         public static int devBaud = 9600;             // Переменная хранит скорость последовательного порта на данный момент
         /// <summary>
@@ -727,10 +727,9 @@ namespace melrolor
                                 for (i = BC + 12; i < BC + 24; i++)
                                     lstHART.Items[1].Text += Convert.ToChar(Buf[i]);
 
-                                // The date is three bytes shown as their character codes joined by
-                                // dots. Writing parses this text as three decimal numbers, so it
-                                // does not read back as written.
-                                lstHART.Items[2].Text = Convert.ToChar(Buf[BC + 24])+"."+ Convert.ToChar(Buf[BC + 25])+"." + Convert.ToChar(Buf[BC + 26]);
+                                // The date is three bytes shown as decimal numbers joined by dots,
+                                // the form that writing parses, so it reads back as written.
+                                lstHART.Items[2].Text = Buf[BC + 24]+"."+ Buf[BC + 25]+"." + Buf[BC + 26];
                             }
 
                             if (cmbCmdHART.SelectedItem.ToString() == "Сенсор")
@@ -1287,9 +1286,9 @@ namespace melrolor
                 }
                 else
                 {//Посылка и приём сообщения по выбранному параметру
-                    // The HART poll opens the port at the saved baud rate with odd parity. Manual
-                    // HART exchanges use 1200 baud.
-                    SerialPort RS = new SerialPort(devName, devBaud, Parity.Odd, 8, StopBits.One);
+                    // The HART poll opens the port at 1200 baud with odd parity, as the other HART
+                    // exchanges do.
+                    SerialPort RS = new SerialPort(devName, 1200, Parity.Odd, 8, StopBits.One);
                     RS.Open();
 
                     // Cleared as in reading: the check byte's own place must hold 0 when Get_CRC8 runs.
@@ -1557,11 +1556,9 @@ namespace melrolor
                                 for (i = BC + 12; i < BC + 24; i++)
                                     lstHART.Items[1].Text += Convert.ToChar(Buf[i]);
 
-                                lstHART.Items[2].Text = "";
-                                // Unlike manual reading, the date is shown here as three raw
-                                // characters with no dots.
-                                for (i = BC + 24; i < BC + 27; i++)
-                                    lstHART.Items[2].Text += Convert.ToChar(Buf[i]);
+                                // As in manual reading, the date is shown as three decimal numbers
+                                // joined by dots.
+                                lstHART.Items[2].Text = Buf[BC + 24] + "." + Buf[BC + 25] + "." + Buf[BC + 26];
                             }
                             else
                             {
@@ -2063,11 +2060,13 @@ namespace melrolor
         }
 
         /// <summary>
-        /// Returns to the state before connecting. Polling is not stopped here, so fCircle keeps
-        /// its value and ticks keep using the now-empty lists.
+        /// Returns to the state before connecting. Polling is stopped as mnuCircle_Click turns it
+        /// off, so no tick uses the now-empty lists.
         /// </summary>
         private void mnuDisconnect_Click(object sender, EventArgs e)
         {
+            fCircle = false;
+            mnuCircle.Checked = false;
             this.Text = "Конфигуратор приборов серии Sytetor (Jalnenor) - устройство не выбрано";
             cmbRegAddrRS485.Items.Clear();
             cmbRegAddrRS485.Enabled = false;

@@ -39,9 +39,10 @@ namespace melrolor.Device
             get { return fixedCurrent ?? 4f + 16f * (flow - lowerRange) / (upperRange - lowerRange); }
         }
 
-        public byte[] Answer(byte[] frame)
+        /// <summary>Modbus отвечает на любой скорости, HART - только на 1200 бод (hart).</summary>
+        public byte[] Answer(byte[] frame, bool hart)
         {
-            return AnswerModbus(frame) ?? AnswerHart(frame);
+            return AnswerModbus(frame) ?? (hart ? AnswerHart(frame) : null);
         }
 
         #region Modbus RTU

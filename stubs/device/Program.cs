@@ -19,7 +19,7 @@ namespace melrolor.Device
             Console.WriteLine(args[0] + " -> " + pty.SlaveName);
             while (true)
             {
-                byte[] answer = meter.Answer(pty.ReadFrame(30));
+                byte[] answer = meter.Answer(pty.ReadFrame(30), pty.At1200);
                 if (answer != null) pty.Write(answer);
             }
         }

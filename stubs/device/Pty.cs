@@ -12,6 +12,7 @@ namespace melrolor.Device
     sealed class Pty
     {
         const int O_RDWR = 2, O_NOCTTY = 0x100, POLLIN = 1;
+        const uint B1200 = 9;
 
         [DllImport("libc", SetLastError = true)] static extern int posix_openpt(int flags);
         [DllImport("libc", SetLastError = true)] static extern int grantpt(int fd);
@@ -21,6 +22,7 @@ namespace melrolor.Device
         [DllImport("libc")] static extern int close(int fd);
         [DllImport("libc", SetLastError = true)] static extern int tcgetattr(int fd, byte[] termios);
         [DllImport("libc")] static extern void cfmakeraw(byte[] termios);
+        [DllImport("libc")] static extern uint cfgetospeed(byte[] termios);
         [DllImport("libc", SetLastError = true)] static extern int tcsetattr(int fd, int actions, byte[] termios);
         [DllImport("libc", SetLastError = true)] static extern IntPtr read(int fd, byte[] buf, IntPtr count);
         [DllImport("libc", SetLastError = true)] static extern IntPtr write(int fd, byte[] buf, IntPtr count);
@@ -55,6 +57,19 @@ namespace melrolor.Device
             cfmakeraw(termios);
             tcsetattr(slave, 0, termios);
             close(slave);
+        }
+
+        /// <summary>
+        /// Стоит ли на линии 1200 бод: ведущая сторона сообщает настройки, которые программа
+        /// поставила на ведомой.
+        /// </summary>
+        public bool At1200
+        {
+            get
+            {
+                byte[] termios = new byte[256];
+                return tcgetattr(master, termios) == 0 && cfgetospeed(termios) == B1200;
+            }
         }
 
         /// <summary>Ссылка на ведомую сторону по пути, который программа возьмёт как имя порта.</summary>

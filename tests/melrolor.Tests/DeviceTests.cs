@@ -73,7 +73,7 @@ namespace melrolor.Tests
         [InlineData(false, "Переменные", "6", "19", "12.5", "43", "2345.5*", "21", "1482.5", "51", "5", "00")]
         [InlineData(false, "Ток", "6", "12.5", "0", "00")]
         [InlineData(false, "Сообщение", "ULTRASONIC FLOWMETER    ", "00")]
-        [InlineData(false, "Тэг", "FT-101", "MAIN LINE   ", "\r.\f.~", "00")]
+        [InlineData(false, "Тэг", "FT-101", "MAIN LINE   ", "13.12.126", "00")]
         [InlineData(false, "Сенсор", "017", "19", "200", "0", "1", "00")]
         [InlineData(false, "Диапазон расхода", "100", "0", "00")]
         public void Read_ShowsDeviceValues(bool rs485, string item, params string[] expected)
@@ -139,12 +139,12 @@ namespace melrolor.Tests
 
         /// <summary>
         /// Чтение, запись строк written (через "|", с первой строки), затем чтение readCommand по адресу
-        /// address: строка row показывает shown. При новом адресе старый больше не отвечает.
+        /// address: строки с row показывают shown (через "|"). При новом адресе старый больше не отвечает.
         /// </summary>
         [Theory]
         [InlineData("Ток", "0|0|8.5", "Ток", 0, 0, "8.5")]
         [InlineData("Сообщение", "NEW TEXT", "Сообщение", 0, 0, "NEW TEXT                ")]
-        [InlineData("Тэг", "TAG-7|PUMP 2|1.2.125", "Тэг", 0, 1, "PUMP 2      ")]
+        [InlineData("Тэг", "TAG-7", "Тэг", 0, 0, "TAG-7 |MAIN LINE   |13.12.126")]
         [InlineData("Преамбулы", "7", "Идентификатор", 0, 2, "7")]
         [InlineData("Полевой адрес", "3", "Идентификатор", 3, 0, "96")]
         public void Write_HART_AfterRead_LaterReadShowsNewValue(string command, string written, string readCommand, int address, int row, string shown)
@@ -167,7 +167,7 @@ namespace melrolor.Tests
                     commands.SelectedItem = readCommand;
                     Ui.Get<NumericUpDown>(form, "edtAddrHART").Value = address;
                     Ui.Exchange(form, "mnuRead_Click");
-                    Assert.Equal(shown, Rows(form, "lstHART")[row]);
+                    Assert.Equal(shown, string.Join("|", Rows(form, "lstHART").Skip(row).Take(shown.Split('|').Length)));
                     Assert.Equal("Ошибка связи: 0", Ui.Get<Label>(form, "tssErrorConnection").Text);
                     if (address != 0)
                     {
@@ -183,6 +183,7 @@ namespace melrolor.Tests
         [Theory]
         [InlineData(true, "Связь", "1", "4", "0", "0")]
         [InlineData(false, "Ток", "6", "12.5", "?", "00")]
+        [InlineData(false, "Тэг", "FT-101", "MAIN LINE   ", "13.12.126", "00")]
         public void Circle_PollsDeviceWhileReadAndWriteAreOff(bool rs485, string item, params string[] expected)
         {
             Ui.Run(() =>

@@ -126,7 +126,7 @@ namespace melrolor.Tests
         }
 
         [Fact]
-        public void Disconnect_ReturnsToUnconnectedState()
+        public void Disconnect_ReturnsToUnconnectedStateAndStopsPolling()
         {
             Ui.Run(() =>
             {
@@ -136,7 +136,11 @@ namespace melrolor.Tests
                     Ui.Call(form, "mnu1204_Click");
                     Ui.Get<ComboBox>(form, "cmbRegAddrRS485").SelectedItem = "Связь";
                     Ui.Get<ComboBox>(form, "cmbCmdHART").SelectedItem = "Тэг";
+                    Ui.Call(form, "mnuCircle_Click");
                     Ui.Call(form, "mnuDisconnect_Click");
+                    Ui.Call(form, "tmrMain_Tick");
+                    Assert.Equal("Количество запросов: 0", Ui.Get<Label>(form, "tssReadCommand").Text);
+                    Assert.False(Ui.Get<ToolStripMenuItem>(form, "mnuCircle").Checked);
                     Assert.EndsWith("устройство не выбрано", form.Text);
                     foreach (string combo in new[] { "cmbRegAddrRS485", "cmbCmdHART" })
                         Assert.False(Ui.Get<ComboBox>(form, combo).Enabled || Ui.Get<ComboBox>(form, combo).Items.Count > 0);
