@@ -95,23 +95,22 @@ namespace melrolor
         }
 
         /// <summary>
-        /// HART check byte: the XOR of bytes N to L-1, then complemented as 0xFF - x. N is the
-        /// preamble count, so the 0xFF preamble bytes are left out. Example: delimiter 0x02,
-        /// address 0x80, command 0, count 0 XOR to 0x82, and the function returns 0x7D.
+        /// HART check byte: the XOR of bytes N to L-1. N is the preamble count, so the 0xFF
+        /// preamble bytes are left out. Example: delimiter 0x02, address 0x80, command 0, count 0
+        /// give 0x82.
         /// </summary>
         public byte Get_CRC8(byte[] Buf, int L, int N)
         {
             int Cnt;
             byte CRC = 0;
 
-            // With N >= L the loop does not run, and the result is 0xFF.
+            // With N >= L the loop does not run, and the result is 0.
             for (Cnt = N; Cnt < L; Cnt++)
             {
                 CRC ^= Buf[Cnt];
             }
-            // For a byte, 0xFF - x equals the bitwise complement of x. Reply checks compare the
-            // received byte against 0xFF minus this value, which is the plain XOR of the frame.
-            return (byte)(0xFF-CRC);
+            // Requests carry this value, and reply checks compare the received byte with it.
+            return CRC;
         }
        
         //Подготудения к запуску программы
@@ -271,13 +270,13 @@ namespace melrolor
                     Thread.Sleep(500);//Задержка на посылку
 
                     Cnt = RS.BytesToRead;
-                    if (Cnt > 0)
+                    // A single byte holds no CRC and counts as no answer.
+                    if (Cnt > 1)
                     {//Дождались приёма
                         // Cnt is not capped here. Buf holds 100 bytes, and a 20-register reply is
                         // 3 + 40 + 2 = 45 bytes.
                         RS.Read(Buf, 0, Cnt);
-                        // Any reply shorter than two bytes makes Cnt - 2 negative or zero. For
-                        // zero, the CRC stays 0xFFFF.
+                        // A two-byte reply makes Cnt - 2 zero, and the CRC stays 0xFFFF.
                         CRC = Get_CRC(Buf, Cnt - 2);
                         // The received CRC is compared low byte at Cnt-2, high byte at Cnt-1,
                         // matching the order in which requests are built.
@@ -558,10 +557,9 @@ namespace melrolor
                     }
 
                     // The checksum starts after the preambles, so it covers the delimiter,
-                    // address, command and count. The index and its ++ are evaluated before the
-                    // call, so Get_CRC8 also XORs the byte at the check byte's own place; Buf was
-                    // cleared above, so that byte is 0 and leaves the check unchanged.
-                    Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                    // address, command and count. Cnt is passed before it is incremented past the
+                    // check byte.
+                    Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
 
                     // RTS is held high while sending and dropped before the reply. The port does
                     // not switch direction by itself, and Write returns once the bytes are queued,
@@ -593,10 +591,9 @@ namespace melrolor
                         for (BC = 0; BC < 100; BC++)
                             if (Buf[BC] == 6) break;
 
-                        // BC < 90 keeps BC + 3 (the byte count) and the start of the data inside
-                        // the 100-byte buffer. BC < Cnt makes sure the delimiter came from this
-                        // reply.
-                        if ((BC < 90) && (BC < Cnt))
+                        // BC < 90 keeps BC + 3 (the byte count) inside the 100-byte buffer. The
+                        // frame the count announces must lie within the bytes of this reply.
+                        if ((BC < 90) && (BC + Buf[BC + 3] + 5 <= Cnt))
                         {
                             // Frame length = delimiter, address, command and count (4 bytes), plus
                             // data, plus 1 checksum byte. Example: delimiter at 5 with count 14
@@ -607,9 +604,8 @@ namespace melrolor
                             i = Get_CRC8(Buf, Cnt - 1, BC);
                             if (ControlCRC)
                             {
-                                // Get_CRC8 returns the complement, so 0xFF - i is the raw XOR, and
-                                // the device's check byte is compared against that.
-                                if (Buf[Cnt - 1]== 0xFF-i) fCRC = true;
+                                // The device's check byte is compared against the XOR.
+                                if (Buf[Cnt - 1]== i) fCRC = true;
                             }
                             else fCRC = true;
                         }
@@ -810,7 +806,6 @@ namespace melrolor
                 // Nothing is sent for an area without a branch below, yet a frame is still sent
                 // using whatever Buf[2], Buf[3] and Buf[5] hold from earlier exchanges.
                 SerialPort RS = new SerialPort(devName, devBaud, Parity.None, 8, StopBits.One);
-                RS.Open();
 
                 Buf[0] = (byte)edtAddrRS485.Value; //Адрес ведомого
                 // Function 16 layout: address, 16, start register (2 bytes), register count (2
@@ -899,6 +894,7 @@ namespace melrolor
                 CRC >>= 8;
                 Buf[Cnt + 1] = (byte)CRC;
 
+                RS.Open();
                 RS.Write(Buf, 0, Cnt + 2);
                 // The wait grows as baud rate drops: at 9600 it is 50000 / 9600 + 200 = 205 ms, at
                 // 1200 it is 241 ms.
@@ -913,13 +909,10 @@ namespace melrolor
             }
             else
             {
-                // Each HART write branch sends and waits by itself. If no command matches, only
-                // the port is opened and closed.
+                // Each HART write branch opens the port once its frame is built, then sends and
+                // waits by itself. If no command matches, the port is not opened.
                 SerialPort RS = new SerialPort(devName, 1200, Parity.Odd, 8, StopBits.One);
-                RS.Open();
 
-                // Cleared as in reading: the check byte's own place must hold 0 when Get_CRC8 runs.
-                for (i = 0; i < 100; i++) Buf[i] = 0;
                 Cnt = 0;
                 for (i = 0; i < edtPreHART.Value; i++) Buf[Cnt++] = 0xFF;
                 Buf[Cnt++] = 2;
@@ -939,8 +932,9 @@ namespace melrolor
                     Buf[Cnt++] = uBuf.byte2;
                     Buf[Cnt++] = uBuf.byte1;
 
-                    Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                    Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
 
+                    RS.Open();
                     RS.RtsEnable = true;
                     RS.Write(Buf, 0, Cnt);
                     Thread.Sleep(200);//Пауза перед приёмом
@@ -974,8 +968,9 @@ namespace melrolor
                     for (i = 0; i < 24; i++) Buf[Cnt+i] = (byte)Buff[i];
                     Cnt +=24;
 
-                    Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                    Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
 
+                    RS.Open();
                     RS.RtsEnable = true;
                     RS.Write(Buf, 0, Cnt);
                     Thread.Sleep(200);//Задержка на автомат передачи
@@ -1025,8 +1020,9 @@ namespace melrolor
                     Buf[Cnt++] = byte.Parse(tokens[2]);
                   
 
-                    Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                    Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
 
+                    RS.Open();
                     RS.RtsEnable = true;
                     RS.Write(Buf, 0, Cnt);
                     Thread.Sleep(200);//Задержка на автомат передачи
@@ -1046,8 +1042,9 @@ namespace melrolor
                     Buf[Cnt++] = 59; 
                     Buf[Cnt++] = 1;
                     Buf[Cnt++] = (byte)int.Parse(lstHART.Items[0].Text);
-                    Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                    Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
 
+                    RS.Open();
                     RS.RtsEnable = true;
                     RS.Write(Buf, 0, Cnt);
                     Thread.Sleep(200);//Задержка на автомат передачи
@@ -1068,8 +1065,9 @@ namespace melrolor
                     Buf[Cnt++] = 6; 
                     Buf[Cnt++] = 1;
                     Buf[Cnt++] = (byte)int.Parse(lstHART.Items[0].Text);
-                    Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                    Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
 
+                    RS.Open();
                     RS.RtsEnable = true;
                     RS.Write(Buf, 0, Cnt);
                     Thread.Sleep(200);//Задержка на автомат передачи
@@ -1099,8 +1097,9 @@ namespace melrolor
                     Buf[Cnt++] = uBuf.byte2;
                     Buf[Cnt++] = uBuf.byte1;
 
-                    Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                    Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
 
+                    RS.Open();
                     RS.RtsEnable = true;
                     RS.Write(Buf, 0, Cnt);
                     Thread.Sleep(200);//Задержка на автомат передачи
@@ -1189,7 +1188,7 @@ namespace melrolor
                     // No length cap or buffer clear here, unlike HART. Cnt is used straight away
                     // for the CRC and field offsets.
                     Cnt = RS.BytesToRead;
-                    if (Cnt > 0)
+                    if (Cnt > 1)
                     {//Дождались приёма
                         RS.Read(Buf, 0, Cnt);
                         CRC = Get_CRC(Buf, Cnt - 2);
@@ -1291,8 +1290,6 @@ namespace melrolor
                     SerialPort RS = new SerialPort(devName, 1200, Parity.Odd, 8, StopBits.One);
                     RS.Open();
 
-                    // Cleared as in reading: the check byte's own place must hold 0 when Get_CRC8 runs.
-                    for (i = 0; i < 100; i++) Buf[i] = 0;
                     Cnt = 0;
                     for (i = 0; i < edtPreHART.Value; i++) Buf[Cnt++] = 0xFF;
                     Buf[Cnt++] = 2;
@@ -1301,7 +1298,7 @@ namespace melrolor
                     if (cmbCmdHART.SelectedItem.ToString() == "Идентификатор")
                     {
                         Buf[Cnt++] = 0; Buf[Cnt++] = 0;
-                        Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                        Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
                         RS.RtsEnable = true;
 
                         RS.Write(Buf, 0, Cnt);
@@ -1325,7 +1322,7 @@ namespace melrolor
                             // The check covers everything from the first non-preamble byte to the
                             // byte before last. Extra bytes after the frame make it fail.
                             i = Get_CRC8(Buf, Cnt - 1, BC);
-                            if (Buf[Cnt - 1] == 255 - i)
+                            if (Buf[Cnt - 1] == i)
                             {
                                 lstHART.Items[9].Text = Buf[BC + 4].ToString() + Buf[BC + 5].ToString();
                                 if (lstHART.Items[9].Text != "00") lstHART.Items[9].ForeColor = Color.Red;
@@ -1365,7 +1362,7 @@ namespace melrolor
                     if (cmbCmdHART.SelectedItem.ToString() == "Переменные")
                     {
                         Buf[Cnt++] = 3; Buf[Cnt++] = 0;
-                        Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                        Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
                         RS.RtsEnable = true;
 
                         RS.Write(Buf, 0, Cnt);
@@ -1384,7 +1381,7 @@ namespace melrolor
                                 if (Buf[BC] != 255) break;
 
                             i = Get_CRC8(Buf, Cnt - 1, BC);
-                            if (Buf[Cnt - 1] == 255 - i)
+                            if (Buf[Cnt - 1] == i)
                             {
                                 lstHART.Items[9].Text = Buf[BC + 4].ToString() + Buf[BC + 5].ToString();
                                 if (lstHART.Items[9].Text != "00") lstHART.Items[9].ForeColor = Color.Red;
@@ -1435,7 +1432,7 @@ namespace melrolor
                     if (cmbCmdHART.SelectedItem.ToString() == "Ток")
                     {
                         Buf[Cnt++] = 2; Buf[Cnt++] = 0;
-                        Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                        Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
                         RS.RtsEnable = true;
 
                         RS.Write(Buf, 0, Cnt);
@@ -1453,7 +1450,7 @@ namespace melrolor
                             for (BC = 0; BC < Cnt; BC++)
                                 if (Buf[BC] != 255) break;
                             i = Get_CRC8(Buf, Cnt - 1, BC);
-                            if (Buf[Cnt - 1] == 255 - i)
+                            if (Buf[Cnt - 1] == i)
                             {
                                 lstHART.Items[3].Text = Buf[BC + 4].ToString() + Buf[BC + 5].ToString();
                                 if (lstHART.Items[3].Text != "00") lstHART.Items[3].ForeColor = Color.Red;
@@ -1481,7 +1478,7 @@ namespace melrolor
                     if (cmbCmdHART.SelectedItem.ToString() == "Сообщение")
                     {
                         Buf[Cnt++] = 12; Buf[Cnt++] = 0;
-                        Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                        Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
                         RS.RtsEnable = true;
 
                         RS.Write(Buf, 0, Cnt);
@@ -1499,7 +1496,7 @@ namespace melrolor
                             for (BC = 0; BC < Cnt; BC++)
                                 if (Buf[BC] != 255) break;
                             i = Get_CRC8(Buf, Cnt - 1, BC);
-                            if (Buf[Cnt - 1] == 255 - i)
+                            if (Buf[Cnt - 1] == i)
                             {
                                 lstHART.Items[1].Text = Buf[BC + 4].ToString() + Buf[BC + 5].ToString();
                                 if (lstHART.Items[1].Text != "00") lstHART.Items[1].ForeColor = Color.Red;
@@ -1524,7 +1521,7 @@ namespace melrolor
                     if (cmbCmdHART.SelectedItem.ToString() == "Тэг")
                     {
                         Buf[Cnt++] = 13; Buf[Cnt++] = 0;
-                        Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                        Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
                         RS.RtsEnable = true;
 
                         RS.Write(Buf, 0, Cnt);
@@ -1543,7 +1540,7 @@ namespace melrolor
                                 if (Buf[BC] != 255) break;
 
                             i = Get_CRC8(Buf, Cnt - 1, BC);
-                            if (Buf[Cnt - 1] == 255 - i)
+                            if (Buf[Cnt - 1] == i)
                             {
                                 lstHART.Items[3].Text = Buf[BC + 4].ToString() + Buf[BC + 5].ToString();
                                 if (lstHART.Items[3].Text != "00") lstHART.Items[3].ForeColor = Color.Red;
@@ -1576,7 +1573,7 @@ namespace melrolor
                     if (cmbCmdHART.SelectedItem.ToString() == "Сенсор")
                     {
                         Buf[Cnt++] = 14; Buf[Cnt++] = 0;
-                        Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                        Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
                         RS.RtsEnable = true;
 
                         RS.Write(Buf, 0, Cnt);
@@ -1595,7 +1592,7 @@ namespace melrolor
                                 if (Buf[BC] != 255) break;
 
                             i = Get_CRC8(Buf, Cnt - 1, BC);
-                            if (Buf[Cnt - 1] == 255 - i)
+                            if (Buf[Cnt - 1] == i)
                             {
                                 lstHART.Items[5].Text = Buf[BC + 4].ToString() + Buf[BC + 5].ToString();
                                 if (lstHART.Items[5].Text != "00") lstHART.Items[5].ForeColor = Color.Red;
@@ -1926,7 +1923,7 @@ namespace melrolor
                 Buf[Cnt++] = 0;
                 Buf[Cnt++] = 0;
 
-                Buf[Cnt++] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value);
+                Buf[Cnt] = Get_CRC8(Buf, Cnt, (int)edtPreHART.Value); Cnt++;
                 RS.RtsEnable = true;
 
                 RS.Write(Buf, 0, Cnt);
@@ -1950,7 +1947,7 @@ namespace melrolor
                         if (Buf[BC] != 255) break;
                     
                     i = Get_CRC8(Buf,Cnt-1, BC);
-                    if (Buf[Cnt - 1] == 255 - i)
+                    if (Buf[Cnt - 1] == i)
                     {//Подключились - состыковали пакета - подключились к устройству
                         this.Text = "Конфигуратор приборов серии Jalnenor - связь установлена";
 

@@ -16,6 +16,8 @@ namespace melrolor
 
 		private int Cnt;
 
+		private System.Threading.Thread thread;
+
 		public frmSearchHART()
 		{
 			this.InitializeComponent();
@@ -23,13 +25,13 @@ namespace melrolor
 
 		public byte Get_CRC8(byte[] Buf, int L, int N)
 		{
-			// Returns 255 minus the XOR of Buf[N..L-1]; an empty range (N >= L) gives 255.
+			// Returns the XOR of Buf[N..L-1]; an empty range (N >= L) gives 0.
 			byte b = 0;
 			for (int i = N; i < L; i++)
 			{
 				b ^= Buf[i];
 			}
-			return (byte)(255 - b);
+			return b;
 		}
 
 		private void thrHART()
@@ -91,16 +93,15 @@ namespace melrolor
 							num++;
 						}
 						// A marker found before index 90 leaves room for the length byte within
-						// the buffer.
-						if (num < 90 && num < num2)
+						// the buffer; the frame it announces must lie within the bytes read.
+						if (num < 90 && num + buffer[num + 3] + 5 <= num2)
 						{
 							// The frame length is taken from the byte three places after the 0x06
 							// marker plus five; the last byte of that span is the check byte.
 							num2 = num + buffer[num + 3] + 5;
 							num3 = this.Get_CRC8(buffer, num2 - 1, num);
-							// Get_CRC8 already returns 255 minus the XOR, so comparing against 255
-							// minus it compares the stored byte with the plain XOR.
-							if (buffer[num2 - 1] == 255 - num3)
+							// The stored check byte is compared with the XOR.
+							if (buffer[num2 - 1] == num3)
 							{
 								this.StrDevice[this.CountDevice] = "Обнаружено устройство Jalnenor по адресу";
 								this.IntDevice[this.CountDevice] = this.Ind;
@@ -134,6 +135,12 @@ namespace melrolor
 
 		private void btnStart_Click(object sender, System.EventArgs e)
 		{
+			// After Stop the previous scan still holds the port until it ends, and its end
+			// clears StartProc, so it is waited for before a new one starts.
+			if (this.thread != null)
+			{
+				this.thread.Join();
+			}
 			this.StartProc = true;
 			this.btnStart.Enabled = false;
 			this.btnStop.Enabled = true;
@@ -143,7 +150,7 @@ namespace melrolor
 			this.lstDevice.Items.Clear();
 			this.pgbAddr.Value = 0;
 			this.pgbAddr.Maximum = decimal.ToInt16(this.edtSecondAddr.Value) - decimal.ToInt16(this.edtFirstAddr.Value) + 1;
-			System.Threading.Thread thread = new System.Threading.Thread(this.thrHART);
+			this.thread = new System.Threading.Thread(this.thrHART);
 			thread.Priority = System.Threading.ThreadPriority.Normal;
 			thread.Start();
 		}

@@ -19,6 +19,7 @@ namespace melrolor
         int CountDevice;                                    // Количество найденных устройств
         int Ind;                                            // Текущий номер адреса
         int Cnt;                                            // Текущий номер устройства обрабатываемого адресным циклом
+        Thread tRS485;                                      // Поток поиска
 
         # region Процедуры RS485
 
@@ -105,6 +106,9 @@ namespace melrolor
 
         private void btnStart_Click(object sender, System.EventArgs e)
         {
+            // After Stop the previous scan still holds the port until it ends, and its end
+            // clears StartProc, so it is waited for before a new one starts.
+            if (tRS485 != null) tRS485.Join();
             StartProc = true;
             btnStart.Enabled = false;
             btnStop.Enabled = true;
@@ -114,7 +118,7 @@ namespace melrolor
             // One bar step per address, so 0 to 255 gives 256.
             pgbAddr.Value = 0; pgbAddr.Maximum = Decimal.ToInt16(edtSecondAddr.Value) - Decimal.ToInt16(edtFirstAddr.Value) + 1;
             tmrRS485.Enabled = true;
-            Thread tRS485 = new Thread(new ThreadStart(this.thrRS485));
+            tRS485 = new Thread(new ThreadStart(this.thrRS485));
             tRS485.Priority = System.Threading.ThreadPriority.Normal;
             tRS485.Start();
         }

@@ -38,8 +38,9 @@ namespace melrolor
         {
             // Settings are written back on every close, however the form is closed.
             frmMain.devName = cmbPort.Text;
-            // Every listed speed is a decimal string, so Parse succeeds on a listed choice.
-            frmMain.devBaud = Int32.Parse(cmbSpeed.Text);
+            // Text that is not a number keeps the previous speed.
+            int Baud;
+            if (Int32.TryParse(cmbSpeed.Text, out Baud)) frmMain.devBaud = Baud;
             frmMain.ControlCRC = ckbCRC.Checked;
         }
 

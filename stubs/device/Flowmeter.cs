@@ -147,7 +147,7 @@ namespace melrolor.Device
             if (f.Length != d + 5 + count) return null;
             byte check = 0;
             for (int i = d; i < f.Length - 1; i++) check ^= f[i];
-            if (f[f.Length - 1] != 0xFF - check) return null;
+            if (f[f.Length - 1] != check) return null;
 
             byte command = f[d + 2];
             byte[] request = new byte[count];
@@ -158,7 +158,7 @@ namespace melrolor.Device
             List<byte> reply = new List<byte>();
             for (int i = 0; i < preambles; i++) reply.Add(0xFF);
             int delimiter = reply.Count;
-            reply.AddRange(new byte[] { 6, address, command, (byte)(data.Length + 1) });
+            reply.AddRange(new byte[] { 6, address, command, (byte)data.Length });
             reply.AddRange(data);
             check = 0;
             for (int i = delimiter; i < reply.Count; i++) check ^= reply[i];

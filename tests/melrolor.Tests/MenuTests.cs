@@ -35,6 +35,15 @@ namespace melrolor.Tests
                     Assert.Equal("/dev/ttyTYPED", frmMain.devName);
                     Assert.Equal(115200, frmMain.devBaud);
                     Assert.True(frmMain.ControlCRC);
+
+                    // Скорость не числом: остальное сохраняется, скорость остаётся прежней.
+                    Ui.Modal(() => Ui.Call(form, "mnuSetting_Click"), f => f is frmSetting, f =>
+                    {
+                        Ui.Get<ComboBox>(f, "cmbPort").Text = "/dev/ttyOTHER";
+                        Ui.Get<ComboBox>(f, "cmbSpeed").Text = "";
+                    });
+                    Assert.Equal("/dev/ttyOTHER", frmMain.devName);
+                    Assert.Equal(115200, frmMain.devBaud);
                 }
             });
         }

@@ -9,13 +9,26 @@ namespace melrolor.Tests
     /// <summary>Поиск (mnuSearch_Click): диалоги RS-485 и HART против стенд-ина расходомера.</summary>
     public class SearchTests
     {
-        /// <summary>Поиск по адресам first..second в открытом диалоге; возвращает найденные адреса.</summary>
-        static string[] Scan(Form dialog, int first, int second)
+        /// <summary>
+        /// Поиск по адресам first..second в открытом диалоге; возвращает найденные адреса.
+        /// restart: сразу Стоп и, как только Пуск снова доступен, Пуск.
+        /// </summary>
+        static string[] Scan(Form dialog, int first, int second, bool restart)
         {
             Ui.Get<NumericUpDown>(dialog, "edtFirstAddr").Value = first;
             Ui.Get<NumericUpDown>(dialog, "edtSecondAddr").Value = second;
             Button start = Ui.Get<Button>(dialog, "btnStart");
             start.PerformClick();
+            if (restart)
+            {
+                Ui.Get<Button>(dialog, "btnStop").PerformClick();
+                while (!start.Enabled)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+                start.PerformClick();
+            }
             Stopwatch watch = Stopwatch.StartNew();
             while (!start.Enabled && watch.ElapsedMilliseconds < 30000)
             {
@@ -42,8 +55,8 @@ namespace melrolor.Tests
                     string[] found = null, none = null;
                     Form dialog = Ui.Modal(() => Ui.Call(form, "mnuSearch_Click"), f => f is frmSearchRS485 || f is frmSearchHART, f =>
                     {
-                        found = Scan(f, first, second);
-                        none = Scan(f, emptyFirst, emptySecond);
+                        found = Scan(f, first, second, true);
+                        none = Scan(f, emptyFirst, emptySecond, false);
                     });
                     Assert.Equal(rs485, dialog is frmSearchRS485);
                     Assert.Equal(new[] { address }, found);
