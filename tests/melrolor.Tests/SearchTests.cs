@@ -22,13 +22,18 @@ namespace melrolor.Tests
             if (restart)
             {
                 Ui.Get<Button>(dialog, "btnStop").PerformClick();
-                while (!start.Enabled)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(20);
-                }
+                WaitForStart(start);
                 start.PerformClick();
             }
+            WaitForStart(start);
+            ProgressBar bar = Ui.Get<ProgressBar>(dialog, "pgbAddr");
+            Assert.Equal(second - first + 1, bar.Maximum);
+            Assert.Equal(bar.Maximum, bar.Value);
+            return Ui.Get<ListView>(dialog, "lstDevice").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
+        }
+
+        static void WaitForStart(Button start)
+        {
             Stopwatch watch = Stopwatch.StartNew();
             while (!start.Enabled && watch.ElapsedMilliseconds < 30000)
             {
@@ -36,10 +41,6 @@ namespace melrolor.Tests
                 Thread.Sleep(20);
             }
             Assert.True(start.Enabled, "поиск не закончился");
-            ProgressBar bar = Ui.Get<ProgressBar>(dialog, "pgbAddr");
-            Assert.Equal(second - first + 1, bar.Maximum);
-            Assert.Equal(bar.Maximum, bar.Value);
-            return Ui.Get<ListView>(dialog, "lstDevice").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
         }
 
         [Theory]
